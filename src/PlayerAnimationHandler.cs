@@ -165,6 +165,7 @@ public class PlayerAnimationHandler : MonoBehaviour {
         if(!PlayerHealthHandler.playerdead)
         { 
            anim.Play("Fire");
+           shouldFire = true;
         } 
     }
     /// <summary>
