@@ -477,6 +477,7 @@ namespace UnityEngine.AI
     }
 }
 
+// The scripts only name this namespace.
 namespace UnityEngine.EventSystems
 {
     public class EventSystem : Behaviour { }
