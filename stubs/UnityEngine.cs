@@ -117,7 +117,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         internal object MemberwiseCopy() => MemberwiseClone();
@@ -236,7 +235,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity;
+        Vector3 velocity;
         // Falls with Physics.gravity, no lower than the ground at y = 0.
         internal override void Tick()
         {
