@@ -52,9 +52,10 @@ public static class Scenes
         {
             for (int i = 0; i < Math.Round(seconds * 60); i++) Engine.Frame();
         }
-        else if (words.Length == 2 && words[0] == "show" && Engine.objects.Any(o => o.name == words[1]))
+        else if (words.Length == 2 && words[0] == "show"
+            && Engine.objects.OrderBy(o => !o.activeInHierarchy).FirstOrDefault(o => o.name == words[1]) is GameObject shown)
         {
-            Console.WriteLine(Show(Engine.objects.OrderBy(o => !o.activeInHierarchy).First(o => o.name == words[1])));
+            Console.WriteLine(Show(shown));
         }
         else if ((words.Length == 1 || words.Length == 2 && int.TryParse(words[1], out _))
             && Tap(words[0], words.Skip(1).Select(w => (object)int.Parse(w)).ToArray()))

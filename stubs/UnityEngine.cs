@@ -378,6 +378,7 @@ namespace UnityEngine
                 b.started = true;
                 Call(b, "Start");
             }
+            // Checked again as each is reached: a script earlier in the frame may have turned it off.
             foreach (var c in Active<Component>().Where(c => c.live)) c.Tick();
             Touch();
             var due = timers.Where(t => t.at <= Time.time).ToList();
