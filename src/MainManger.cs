@@ -72,7 +72,7 @@ public class MainManger : MonoBehaviour {
     }
     public void Pause()
     {
-        // Time scale 0 freezes gameplay until Resume restores 1.
+        // Time scale 0 freezes gameplay until Resume, Restart or Home restores 1.
         Time.timeScale = 0;
         PausePanel.SetActive(true);
 
@@ -93,11 +93,13 @@ public class MainManger : MonoBehaviour {
         {
             HZIncentivizedAd.Show();
         }
+        Time.timeScale = 1;
         // Reloads the current scene, which resets all static state through each script's Start.
         Application.LoadLevel(Application.loadedLevel);
     }
     public void Home()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("MAINMENU");
         if (HZIncentivizedAd.IsAvailable())
         {

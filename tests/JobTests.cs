@@ -156,11 +156,13 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         Run("press F");
         Assert.True(Bar("enemyhealth").fillAmount < 1);
-        Run("Restart");
+        Run("Pause", "Restart");
         Assert.Equal("GamePlay", Engine.scene);
         Assert.Equal(1, Bar("enemyhealth").fillAmount);
-        Run("Home");
+        Assert.Equal(1, Time.timeScale);
+        Run("Pause", "Home");
         Assert.Equal("MAINMENU", Engine.scene);
+        Assert.Equal(1, Time.timeScale);
         Assert.False(Active("LevelSelection"));
         Play(0, 1);
         Run("Next");
