@@ -69,12 +69,13 @@ public class GirlVillianHandler : MonoBehaviour {
         
 
             // Runs once: removes the collider and rigidbody so the body stops taking hits or
-            // physics, then plays death.
+            // physics, stops its agent, then plays death.
             if (EnemyHealthHandler.enemyDead && !called)
             {
                 called = true;
                 GetComponent<CapsuleCollider>().enabled = false;
                 Destroy(GetComponent<Rigidbody>());
+                agent.enabled = false;
                 anim.Play("Death");
                 gola.SetActive(false);
             }

@@ -66,12 +66,13 @@ public class OneEyeRoboHandler : MonoBehaviour {
             }
           
 
-            // Runs once: disables collision and physics, then plays death.
+            // Runs once: disables collision, physics and the agent, then plays death.
             if (EnemyHealthHandler.enemyDead && !called)
             {
                 called = true;
                 GetComponent<CapsuleCollider>().enabled = false;
                 Destroy(GetComponent<Rigidbody>());
+                agent.enabled = false;
                 anim.Play("Death");
             }
 

@@ -80,12 +80,13 @@ public class RobGirlHandler : MonoBehaviour {
             }
            
 
-            // Runs once: removes collision and physics, then plays death.
+            // Runs once: removes collision and physics, stops the agent, then plays death.
             if (EnemyHealthHandler.enemyDead && !called)
             {
                 called = true;
                 GetComponent<CapsuleCollider>().enabled = false;
                 Destroy(GetComponent<Rigidbody>());
+                agent.enabled = false;
                 anim.Play("Death");
             }
 

@@ -335,6 +335,9 @@ public class JobTests
         Assert.Equal("Death", State(enemy));
         Assert.False(Find(enemy).GetComponent<CapsuleCollider>().enabled);
         Assert.Null(Find(enemy).GetComponent<Rigidbody>());
+        var body = Find(enemy).transform.position;
+        Run("wait 1");
+        Assert.Equal(body, Find(enemy).transform.position);
     }
 
     [Fact]
