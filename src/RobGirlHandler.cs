@@ -58,7 +58,7 @@ public class RobGirlHandler : MonoBehaviour {
                                 fire2 = true;
                             }
                         }
-                        if (fire2)
+                        else if (fire2)
                         {
                             if (!anim.GetCurrentAnimatorStateInfo(0).IsName("Fire"))
                             {
