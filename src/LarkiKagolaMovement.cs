@@ -24,8 +24,8 @@ public class LarkiKagolaMovement : MonoBehaviour {
     /// </summary>
     void OnParticleCollision(GameObject other)
     {
-        print(other.gameObject.name);
-        if (other.gameObject.CompareTag("Enemy"))
+        print(other.name);
+        if (other.CompareTag("Enemy"))
         {
             other.GetComponent<Animator>().Play("hit");
             enemyHealth.GetComponent<EnemyHealthHandler>().ReduceHealth(6);

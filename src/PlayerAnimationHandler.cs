@@ -47,7 +47,7 @@ public class PlayerAnimationHandler : MonoBehaviour {
             if (Physics.Raycast(raycastpos.transform.position, raycastpos.transform.forward, out hit, 500))
             {
                
-                (raycastpos.transform.GetChild(0).transform).gameObject.SetActive(true);
+                raycastpos.transform.GetChild(0).gameObject.SetActive(true);
                 if (hit.collider.CompareTag("Enemy"))
                 {
                     ActivationScript.isActivated = true;
@@ -64,7 +64,7 @@ public class PlayerAnimationHandler : MonoBehaviour {
         }
         else
         {
-            (raycastpos.transform.GetChild(0).transform).gameObject.SetActive(false);
+            raycastpos.transform.GetChild(0).gameObject.SetActive(false);
         }
 
         // Stamina regains 0.1 per second whenever the fire button is not held.
@@ -176,7 +176,7 @@ public class PlayerAnimationHandler : MonoBehaviour {
     
             anim.Play("FireFalse");
             shouldFire = false;
-            (raycastpos.transform.GetChild(0).transform).gameObject.SetActive(false);     
+            raycastpos.transform.GetChild(0).gameObject.SetActive(false);     
     }
   
     private void FalseEverything()

@@ -70,7 +70,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; }
-        public GameObject gameObject => this;
         public GameObject(string name)
         {
             this.name = name;
