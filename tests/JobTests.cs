@@ -40,7 +40,6 @@ public class JobTests
         Run("Play", "PlayerSelectionFunction " + hero, "LevelFunction " + level, "wait 2", "Okay", "Resume");
     }
 
-    // Job 1
     [Fact]
     public void MenuUnlocksTheNextLevelAndTheSecondHeroAtFiveCompleted()
     {
@@ -61,7 +60,6 @@ public class JobTests
         Assert.True(Find("circle").activeSelf && Find("lockbutton").activeSelf);
     }
 
-    // Job 2
     [Fact]
     public void MenuPanelsOpenAndCloseAndLinksOpen()
     {
@@ -93,7 +91,6 @@ public class JobTests
         Assert.True(Engine.quit);
     }
 
-    // Job 3
     [Fact]
     public void PickedHeroAndLevelGoThroughTheCutSceneToGameplay()
     {
@@ -112,7 +109,6 @@ public class JobTests
         Assert.Equal("scene cutScene\nscene GamePlay\n", console.ToString().Replace("\r", ""));
     }
 
-    // Job 4
     [Fact]
     public void GameplayIsSetUpForTheGirlAtLevelThree()
     {
@@ -125,7 +121,6 @@ public class JobTests
         Assert.True(Active("Mission3") && !Active("Mission2") && Active("Enemy3"));
     }
 
-    // Job 5
     [Fact]
     public void MissionTextIsTypedThenFreezesAndOkayClosesIt()
     {
@@ -143,7 +138,6 @@ public class JobTests
         Assert.True(Active("Mission1"));
     }
 
-    // Job 6
     [Fact]
     public void PauseResumeRestartHomeAndNext()
     {
@@ -170,7 +164,6 @@ public class JobTests
         Assert.True(Active("LevelSelection") && !Active("PlayerSelection"));
     }
 
-    // Job 7
     [Fact]
     public void FireButtonRunsTheBeamAtTheEnemyWhileHeld()
     {
@@ -202,7 +195,6 @@ public class JobTests
         Assert.True(Bar("enemyhealth").fillAmount < 1);
     }
 
-    // Job 8
     [Fact]
     public void PunchThatReachesTheEnemyHitsOnce()
     {
@@ -239,7 +231,6 @@ public class JobTests
         Assert.Equal(1, Bar("enemyhealth").fillAmount);
     }
 
-    // Job 9
     [Fact]
     public void FlightHoldsTheCameraClimbsToSixtyFiveAndFallsWhenOff()
     {
@@ -266,7 +257,6 @@ public class JobTests
         Assert.Equal(0, Find("Hero").transform.position.y);
     }
 
-    // Job 10
     [Fact]
     public void DefeatedEnemyDiesAndTheLevelIsSavedAfterFiveSeconds()
     {
@@ -296,7 +286,6 @@ public class JobTests
         Assert.Equal(5, PlayerPrefs.GetInt("LevelsCompleted"));
     }
 
-    // Job 11
     [Fact]
     public void DefeatedPlayerDiesAndFailsAfterFiveSeconds()
     {
@@ -312,7 +301,6 @@ public class JobTests
         Assert.True(Active("FailedPanel"));
     }
 
-    // Job 12
     [Theory]
     [InlineData(1)]
     [InlineData(2)]
@@ -384,7 +372,6 @@ public class JobTests
         Assert.Equal("idle", State("Enemy3"));
     }
 
-    // Job 13
     [Fact]
     public void RobGirlHitboxHurtsThePlayer()
     {
@@ -412,7 +399,6 @@ public class JobTests
         Assert.Equal(health, Bar("phealth").fillAmount);
     }
 
-    // Job 14
     [Fact]
     public void PlayerShotHurtsTheEnemyAndIsGoneOnAnyContact()
     {
@@ -439,7 +425,6 @@ public class JobTests
         Assert.InRange(Bar("enemyhealth").fillAmount, 0.89f, 0.91f);
     }
 
-    // Job 15
     [Fact]
     public void MusicSwitchesOnceToTheEnemyClip()
     {
@@ -453,7 +438,6 @@ public class JobTests
         Assert.Null(audio.clip);
     }
 
-    // Job 16
     [Fact]
     public void CityWheelsDisplayAndWalkers()
     {
@@ -476,7 +460,6 @@ public class JobTests
         Assert.False(Find("RunningCowBoy").GetComponent<SplineController>().enabled);
     }
 
-    // Job 17
     [Fact]
     public void CameraKeepsItsOffsetEasedOrAtOnce()
     {
